@@ -1,0 +1,4 @@
+public class PlayerPlanes
+{
+    public static PlayerPlane playerPlane;
+}
