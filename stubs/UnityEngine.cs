@@ -17,11 +17,9 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        public string name;
-
         public GameObject(string name)
         {
-            this.name = name;
+            // Nothing here reads an object's name.
         }
 
         public T AddComponent<T>() where T : MonoBehaviour, new()
