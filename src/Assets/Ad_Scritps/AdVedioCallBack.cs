@@ -48,8 +48,8 @@ public class AdVedioCallBack : MonoBehaviour
         Debug.Log("+++AdVedioCallBack handleResult: " + result);
         if(!string.IsNullOrEmpty(result))
         {
-            int resultTable = int.Parse(result);
-            if (resultTable == 1)
+            int resultCode = int.Parse(result);
+            if (resultCode == 1)
             {
                 //视频播放完
                 Debug.Log("+++AdVedioCallBack");
